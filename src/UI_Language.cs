@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Language picker. The names are read from LanguageBase when the field is initialised, so they
+/// keep the language that was active then.
+/// </summary>
+public class UI_Language : MonoBehaviour
+{
+	public Transform thisUI;
+	string[] LanguageNames = { LanguageBase.GetString(4),LanguageBase.GetString(5) };
+
+	public void OpenWindow()
+	{
+		LoadData();
+		thisUI.gameObject.SetActive(true);
+	}
+
+	public void CloseWindow()
+	{
+		thisUI.gameObject.SetActive(false);
+		DealWithData();
+	}
+
+	void LoadData()
+	{
+		Transform transform = thisUI.Find("window/scroll/grid");
+		for (int i = 0; i < LanguageNames.Length; i++)
+		{
+			Transform transform2 = Instantiate(transform.Find("child"));
+			transform2.SetParent(transform, false);
+			transform2.GetComponent<OptionData>().ID = i;
+			transform2.gameObject.SetActive(true);
+			transform2.Find("name").GetComponent<Text>().text = LanguageNames[i];
+		}
+	}
+
+	void DealWithData()
+	{
+		// Removes every row except the -99 template. Destroy is deferred, so changing the children
+		// while looping over them is allowed here.
+		foreach (Transform item in thisUI.Find("window/scroll/grid"))
+		{
+			if (item.GetComponent<OptionData>().ID != -99)
+			{
+				Destroy(item.gameObject);
+			}
+		}
+	}
+
+	void Start()
+	{
+	
+	}
+
+	void Update()
+	{
+	
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// End-of-outbreak summary. World.Time[0] is shown as the total number of days.
+/// </summary>
+public class UI_Over : MonoBehaviour
+{
+	public Transform thisUI;
+
+	public void OpenWindow()
+	{
+		LoadData();
+		GameLogic.WorldTimePause();
+		thisUI.gameObject.SetActive(true);
+	}
+
+	public void CloseWindow()
+	{
+		thisUI.gameObject.SetActive(false);
+		GameLogic.WorldTimeContinue();
+		DealWithData();
+	}
+
+	void LoadData()
+	{
+		thisUI.Find("tip1").GetComponent<Text>().text = string.Format("疫情终于结束，共持续了{0}天", GameData.World.Time[0]);
+		// The third count reads SiwangNum but is labelled as severe cases.
+		thisUI.Find("tip2").GetComponent<Text>().text = string.Format("确诊{0}人 治愈{1}人 重症{2}人", GameData.Player.QuezhenAllNum, GameData.Player.ZhiyuNum, GameData.Player.SiwangNum);
+	}
+
+	void DealWithData()
+	{
+	
+	}
+
+	void Start()
+	{
+	
+	}
+
+	void Update()
+	{
+	
+	}
+}
