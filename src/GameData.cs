@@ -14,6 +14,7 @@ public class GameData : MonoBehaviour
     {
         public static int FirstEnter = 0; // 第一次进入游戏
         public static string Name = "点点医院";//医院名
+        public static int Icon = 0;//头像
         public static long Money = 0;               //目前资金
         public static long AllMoney = 0;            //累计获得金钱
         public static long EarnMoney = 0;           //单秒收入

@@ -1222,7 +1222,7 @@ public class GameLogic : MonoBehaviour{
 
     void GetServerData()
     {
-        string url = "http://203.0.113.10:8089/getdata";
+        string url = GameDefine.ServerUrl + "/getdata";
 
         StartCoroutine(SendGet_Rank(url));
 
@@ -1295,7 +1295,7 @@ public class GameLogic : MonoBehaviour{
         int score3 = PlayerPrefs.GetInt("record_maxgem");
         int score4 = PlayerPrefs.GetInt("record_normaltime");
 
-        string url = string.Format("http://203.0.113.10:8089/testdb/{0}/{1}/{2}/{3}/{4}", deviceId, score1, score2, score3, score4);
+        string url = GameDefine.ServerUrl + string.Format("/testdb/{0}/{1}/{2}/{3}/{4}", deviceId, score1, score2, score3, score4);
 
         StartCoroutine(SendGet_Score(url));
     }
@@ -1354,7 +1354,7 @@ public class GameLogic : MonoBehaviour{
     //获取广告状态(show and others)
     void GetServerData_AD()
     {
-        string url = "http://203.0.113.10:8089/getdata_ad";
+        string url = GameDefine.ServerUrl + "/getdata_ad";
 
         StartCoroutine(SendGet_AD(url));
 

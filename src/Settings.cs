@@ -164,7 +164,7 @@ public class Settings : MonoBehaviour
     {
         // 通过服务端脚本把我看广告的成功次数上传到服务器
         string deviceUniqueIdentifier = SystemInfo.deviceUniqueIdentifier;
-        string url = "http://203.0.113.10:8089/testdb_ad/" + deviceUniqueIdentifier;
+        string url = GameDefine.ServerUrl + "/testdb_ad/" + deviceUniqueIdentifier;
         // The upload result is only logged; a failure does not touch the reward already granted.
         StartCoroutine(SendGet_Score(url));
     }

@@ -5,25 +5,12 @@ using UnityEngine.UI;
 /// <summary>
 /// Goal list. Goals already claimed are placed after the rest so the open goals show first.
 /// </summary>
-public class UI_Goal : MonoBehaviour
+public partial class UI_Goal : MonoBehaviour
 {
 	public Transform thisUI;
 	public Transform Game;
 	Transform ui_list;
 	float timekeeping;
-
-	public void OpenWindow()
-	{
-		LoadData();
-		thisUI.gameObject.SetActive(true);
-		GuideTip.CloseGuideTip(3);
-	}
-
-	public void CloseWindow()
-	{
-		thisUI.gameObject.SetActive(false);
-		DealWithData();
-	}
 
 	void LoadData()
 	{
@@ -132,12 +119,6 @@ public class UI_Goal : MonoBehaviour
 			RefreshUI();
 			GameLogic.CheckGoal();
 		}
-	}
-
-	void Start()
-	{
-		// ui_list is set in Start, so opening the window before Start runs would use a null list.
-		ui_list = thisUI.Find("window/img_back/list/scroll/grid");
 	}
 
 	void Update()

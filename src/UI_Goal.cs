@@ -5,7 +5,7 @@ using DG.Tweening;
 /// <summary>
 /// Goal list window. The clock is paused while it is open.
 /// </summary>
-public class UI_Goal : MonoBehaviour
+public partial class UI_Goal : MonoBehaviour
 {
 
     private Transform goal;
@@ -17,13 +17,17 @@ public class UI_Goal : MonoBehaviour
     void Start()
     {
         goal = GameLogic.GameUI.Find("ui_goal");
+        // ui_list is set in Start, so opening the window before Start runs would use a null list.
+        ui_list = thisUI.Find("window/img_back/list/scroll/grid");
     }
 
     public void OpenWindow()
     {
         GameLogic.WorldTimePause();
 
+        LoadData();
         goal.gameObject.SetActive(true);
+        thisUI.gameObject.SetActive(true);
 
         // The number of child rows decides how many goals are shown. GameConfig.Goal and
         // Player.Goal must have at least that many entries.
@@ -52,6 +56,8 @@ public class UI_Goal : MonoBehaviour
                 goal.Find("show/" + i + "/get").gameObject.SetActive(false);
             }
         }
+
+        GuideTip.CloseGuideTip(3);
     }
 
     public void CloseWindow()
@@ -66,6 +72,9 @@ public class UI_Goal : MonoBehaviour
             goal.Find("show/"+i+"/bg/str").GetComponent<RectTransform>().localPosition = oldpos1;
             goal.Find("show/"+i+"/bg/info").GetComponent<RectTransform>().localPosition = oldpos2;
         }
+
+        thisUI.gameObject.SetActive(false);
+        DealWithData();
     }
 
     public void Get(GameObject obj)

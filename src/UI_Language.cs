@@ -48,6 +48,12 @@ public class UI_Language : MonoBehaviour
 		}
 	}
 
+	public void ChooseLanguage(GameObject obj)
+	{
+		PlayerPrefs.SetInt("Language", obj.GetComponent<OptionData>().ID);
+		CloseWindow();
+	}
+
 	void Start()
 	{
 	

@@ -4,23 +4,9 @@ using UnityEngine.UI;
 /// <summary>
 /// End-of-outbreak summary. World.Time[0] is shown as the total number of days.
 /// </summary>
-public class UI_Over : MonoBehaviour
+public partial class UI_Over : MonoBehaviour
 {
 	public Transform thisUI;
-
-	public void OpenWindow()
-	{
-		LoadData();
-		GameLogic.WorldTimePause();
-		thisUI.gameObject.SetActive(true);
-	}
-
-	public void CloseWindow()
-	{
-		thisUI.gameObject.SetActive(false);
-		GameLogic.WorldTimeContinue();
-		DealWithData();
-	}
 
 	void LoadData()
 	{
@@ -30,11 +16,6 @@ public class UI_Over : MonoBehaviour
 	}
 
 	void DealWithData()
-	{
-	
-	}
-
-	void Start()
 	{
 	
 	}

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// End-of-game summary window. It needs GameLogic.GameUI already set, so it depends on
 /// GameLogic.Start running first.
 /// </summary>
-public class UI_Over : MonoBehaviour
+public partial class UI_Over : MonoBehaviour
 {
 
     private Transform ui_over;
@@ -51,11 +51,13 @@ public class UI_Over : MonoBehaviour
 
     public void OpenWindow()
     {
+        LoadData();
         GameLogic.WorldTimePause();
 
         GameLogic.ShowBtns();
 
         ui_over.gameObject.SetActive(true);
+        thisUI.gameObject.SetActive(true);
 
         ui_over.Find("act/again/pic/icon").GetComponent<Image>().sprite = GameLogic.Icons[GameData.Player.Icon];
         ui_over.Find("act/again/score2/num2").GetComponent<Text>().text = GameData.World.Time[0].ToString();
@@ -85,6 +87,8 @@ public class UI_Over : MonoBehaviour
         GameLogic.WorldTimeContinue();
 
         ui_over.gameObject.SetActive(false);
+        thisUI.gameObject.SetActive(false);
+        DealWithData();
     }
 
     public void Home()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// First-run intro window. Opening it sets FirstEnter to 2, so it counts as seen but not yet
 /// played. CreateBingren later sets it to 1.
 /// </summary>
-public class UI_Start : MonoBehaviour {
+public partial class UI_Start : MonoBehaviour {
 
     private Transform ui_start;
 
@@ -18,9 +18,11 @@ public class UI_Start : MonoBehaviour {
     {
         GameData.Player.FirstEnter = 2;
 
+        LoadData();
         GameLogic.WorldTimePause();
 
         ui_start.gameObject.SetActive(true);
+        thisUI.gameObject.SetActive(true);
     }
 
     public void CloseWindow()
@@ -28,5 +30,7 @@ public class UI_Start : MonoBehaviour {
         GameLogic.WorldTimeContinue();
 
         ui_start.gameObject.SetActive(false);
+        thisUI.gameObject.SetActive(false);
+        DealWithData();
     }
 }
