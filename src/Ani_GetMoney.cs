@@ -1,12 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// One fly-in gain. It waits its turn with "back" hidden, shows for showTime, then destroys itself.
+/// One fly-in gain. It waits its turn with its content ("back") hidden, shows for showTime, then
+/// destroys itself.
 /// </summary>
 public class Ani_GetMoney : MonoBehaviour
 {
     public float lefttime;          //距离动效结束的时间
     public float showTime = 1.0f;   //显示时间
+    protected string content = "back";
     private string type;
     private bool shown;
 
@@ -16,7 +18,7 @@ public class Ani_GetMoney : MonoBehaviour
         shown = false;
         lefttime = delay + showTime;
         gameObject.SetActive(true);
-        transform.Find("back").gameObject.SetActive(false);
+        transform.Find(content).gameObject.SetActive(false);
         if (delay <= 0f)
         {
             Show();
@@ -26,7 +28,7 @@ public class Ani_GetMoney : MonoBehaviour
     void Show()
     {
         shown = true;
-        transform.Find("back").gameObject.SetActive(true);
+        transform.Find(content).gameObject.SetActive(true);
         Animator animator = GetComponent<Animator>();
         if (animator != null)
         {

@@ -1,49 +1,16 @@
-using UnityEngine;
-
 /// <summary>
-/// One queued message. It waits its turn with "msg" hidden, shows for showTime, then destroys
-/// itself.
+/// One queued skill message: like a fly-in gain, with "msg" as its content and a longer show time.
 /// </summary>
-public class Ani_SkillMsg : MonoBehaviour
+public class Ani_SkillMsg : Ani_GetMoney
 {
-    public float lefttime;          //距离消息结束的时间
-    public float showTime = 3.0f;   //显示时间
-    private bool shown;
+    public Ani_SkillMsg()
+    {
+        showTime = 3.0f;
+        content = "msg";
+    }
 
     public void DelayShow(float delay)
     {
-        shown = false;
-        lefttime = delay + showTime;
-        gameObject.SetActive(true);
-        transform.Find("msg").gameObject.SetActive(false);
-        if (delay <= 0f)
-        {
-            Show();
-        }
-    }
-
-    void Show()
-    {
-        shown = true;
-        transform.Find("msg").gameObject.SetActive(true);
-    }
-
-    void Update()
-    {
-        // lefttime stays 0 until DelayShow, so an unused template is left alone.
-        if (lefttime <= 0f)
-        {
-            return;
-        }
-        lefttime -= Time.deltaTime;
-        if (!shown && lefttime <= showTime)
-        {
-            Show();
-        }
-        if (lefttime <= 0f)
-        {
-            lefttime = 0f;
-            Destroy(gameObject);
-        }
+        DelayShow(delay, null);
     }
 }
