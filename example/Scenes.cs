@@ -138,7 +138,7 @@ public static class Scenes
             Add<Image>(goal, "show/" + i + "/bg/icon");
             Label(goal, "show/" + i + "/bg/info");
             Label(goal, "show/" + i + "/bg/str");
-            Make(goal, "show/" + i + "/get");
+            Add<OptionData>(goal, "show/" + i + "/get").ID = i;
         }
         Transform goalRow = Row(goal, "window/img_back/list/scroll/grid", "info", "reward/num", "state");
         Make(goalRow, "btn_get");

@@ -509,11 +509,9 @@ public class GameLogic : MonoBehaviour{
         }
 
         GameData.Player.Texiao--;
+        GameData.Player.ZhiyuNum_Texiao++;//特效药治疗功标志
 
         Zhiyu(Curchuang);
-        // This is incremented after Zhiyu has already run CheckGoal, so a type 1 goal is only seen
-        // on the next check.
-        GameData.Player.ZhiyuNum_Texiao++;//特效药治疗功标志
 
         GameData.SetGem(GameDefine.TexiaoRewardGem);
         GameTip.SystemMsg("用药成功，病人已痊愈");        
@@ -960,6 +958,7 @@ public class GameLogic : MonoBehaviour{
                 PlayerPrefs.SetInt("record_normaltime", GameData.World.Time[0]);
             }
 
+            CheckGoal();
             UploadScore();
         }
     }
