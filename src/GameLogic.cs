@@ -958,7 +958,6 @@ public class GameLogic : MonoBehaviour{
                 PlayerPrefs.SetInt("record_normaltime", GameData.World.Time[0]);
             }
 
-            CheckGoal();
             UploadScore();
         }
     }

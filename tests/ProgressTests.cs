@@ -87,8 +87,13 @@ public class ProgressTests
         Assert.Equal(0, GameData.Player.Goal[5]);
 
         Play.NewGame();
+        Play.Live(12);
         PlayerPrefs.SetInt("record_maxtime", 25);
-        EndOutbreak();
+        GameData.World.Time = new[] { 20, 1 };
+        GameData.Player.YisiNum = 0;
+        GameData.Player.QuezhenNum = 1;
+        GameData.Player.Texiao = 1;
+        Play.Do("press Game GameLogic Texiao");
         Assert.Equal(1, GameData.Player.Goal[5]);
         Assert.Equal(20, GameData.Player.Max_ZhiyuTime);
         Assert.Equal(25, PlayerPrefs.GetInt("record_maxtime"));
