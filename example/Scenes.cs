@@ -111,6 +111,10 @@ public static class Scenes
         Add<Slider>(ward, "info/btn_texiaoyao/Slider");
         Label(ward, "info/name");
         Label(ward, "info/jindu");
+        for (int i = 0; i < 3; i++)
+        {
+            Add<OptionData>(ward, "info/yao/" + i).ID = i;
+        }
 
         Hidden(ui, "ui_cover");
         Hidden(ui, "loading");
