@@ -525,7 +525,7 @@ public class GameLogic : MonoBehaviour{
     //天数结束
     public static void CurDayEnd()
     {
-        int num = GetYisiNum(GameData.World.Time[0]); 
+        int num = GetYisiNum(GameData.World.Time[0]-1); 
         if(num == 0 && GameData.Player.CurQuezhenNum == 0 && GameData.Player.CurZhiyuNum == 0)
         {
             return;
@@ -907,9 +907,9 @@ public class GameLogic : MonoBehaviour{
 
         // Clamped to the table length, so late days reuse the last target.
         int curday = GameData.World.Time[0];
-        if (curday > GameDefine.ChuangProgress.Length-1)
+        if (curday > GameDefine.ChuangProgress.Length)
         {
-            curday = GameDefine.ChuangProgress.Length - 1;
+            curday = GameDefine.ChuangProgress.Length;
         }
 
         int num = 0;
