@@ -225,7 +225,7 @@ public class HelperTests
         Play.Do("tap " + doctor);
         Play.Run(0.05f);
         Assert.Equal(0.5f, Play.Get<SpriteRenderer>(doctor).color.a);
-        Play.Run(0.1f);
+        Play.Run(0.15f);
         Assert.Equal(1f, Play.Get<SpriteRenderer>(doctor).color.a);
         Play.Do("tap Canvas/UI/world/doctor0");
         Play.Run(0.2f);

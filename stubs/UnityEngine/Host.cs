@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float time;
+            public double time;
         }
 
         static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
@@ -23,7 +23,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static double now;
         static int pendingScene = -1;
         static GameObject pressed;
         static bool pressDown;
@@ -77,7 +78,8 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             Time.deltaTime = dt;
-            Time.time += dt;
+            now += dt;
+            Time.time = (float)now;
             Time.frameCount++;
             if (pressed != null)
             {
@@ -97,7 +99,7 @@ namespace UnityEngine
                     Send(m, "Update");
                 }
             }
-            foreach (Invocation i in invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToArray())
+            foreach (Invocation i in invokes.Where(i => i.time <= now).OrderBy(i => i.time).ToArray())
             {
                 invokes.Remove(i);
                 if (!i.owner.destroyed)
@@ -117,7 +119,7 @@ namespace UnityEngine
                 }
                 Resume(c);
             }
-            foreach (var d in destroys.Where(d => d.Value <= Time.time).ToArray())
+            foreach (var d in destroys.Where(d => d.Value <= now).ToArray())
             {
                 destroys.Remove(d);
                 Remove(d.Key);
@@ -236,9 +238,9 @@ namespace UnityEngine
             return found;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
         {
-            invokes.Add(new Invocation { owner = owner, method = method, time = time });
+            invokes.Add(new Invocation { owner = owner, method = method, time = now + delay });
         }
 
         internal static void CancelInvokes(MonoBehaviour owner)
@@ -272,11 +274,12 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyAt(Object obj, float time)
+        /// <summary>At the end of the frame that is past the delay (0: this frame).</summary>
+        internal static void DestroyAt(Object obj, float delay)
         {
             if (!ReferenceEquals(obj, null))
             {
-                destroys.Add(new KeyValuePair<Object, float>(obj, time));
+                destroys.Add(new KeyValuePair<Object, double>(obj, now + delay));
             }
         }
 

@@ -74,12 +74,12 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Host.DestroyAt(obj, -1f);
+            Host.DestroyAt(obj, 0f);
         }
 
         public static void Destroy(Object obj, float t)
         {
-            Host.DestroyAt(obj, Time.time + t);
+            Host.DestroyAt(obj, t);
         }
     }
 
@@ -139,7 +139,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Host.AddInvoke(this, methodName, Time.time + time);
+            Host.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke()
