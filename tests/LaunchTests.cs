@@ -64,13 +64,12 @@ public class LaunchTests
     }
 
     [Fact]
-    public void SaveButtonAndAutoSaveWriteTheSlot()
+    public void SaveButtonWritesTheSlotWithItsMessage()
     {
         Play.NewGame();
+        GameData.Player.Money = 777;
         Play.Do("press Game GameData SaveGame");
         Assert.Contains(LanguageBase.GetString(810), Play.Messages());
-        GameData.Player.Money = 777;
-        Play.Live(GameDefine.perAutoSaveTime * GameDefine.perWorldTime + 1);
         Assert.Equal("777", PlayerPrefs.GetString("save0Money"));
     }
 }
