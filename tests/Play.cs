@@ -35,7 +35,7 @@ public static class Play
         GameDefine.ServerUrl = "http://127.0.0.1:9";
         GameLogic.TimeGo = false;
         GameLogic.OpenUICount = 0;
-        PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+        PlayerPrefs.FilePath = PlayerPrefs.FilePath;// read again from the file
         UnityEngine.Random.InitState(seed);
         Output.Clear();
         Host.LoadScene(0);
