@@ -382,7 +382,7 @@ public class Settings : MonoBehaviour
         // Adds 1 per call, not elapsed time. Update calls this once per perWorldTime, so
         // perWorldTime 1 and perAutoSaveTime 60 save about every 60 seconds.
         timekeeping_autosave += 1.0f;
-        if (timekeeping_autosave >= GameDefine.perAutoSaveTime)
+        if (timekeeping_autosave >= GameDefine.perAutoSaveTime && IsAutoSaveOn())
         {
             timekeeping_autosave = 0.0f;
             GameData.Save();

@@ -124,7 +124,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void AutoSaveWaitsWhileTheClockIsPaused()
+    public void AutoSaveWaitsWhileTheClockIsPausedAndStopsWhenTurnedOff()
     {
         Play.NewGame();
         GameData.Player.Money = 777;
@@ -132,6 +132,11 @@ public class RewardTests
         Play.Run(GameDefine.perAutoSaveTime * GameDefine.perWorldTime + 1);
         Assert.NotEqual("777", PlayerPrefs.GetString("save0Money"));
         Play.Do("press Game UI_Award CloseWindow");
+        Play.Live(GameDefine.perAutoSaveTime * GameDefine.perWorldTime + 1);
+        Assert.Equal("777", PlayerPrefs.GetString("save0Money"));
+
+        Play.Do("press Game Settings AutoSaveOn false");
+        GameData.Player.Money = 888;
         Play.Live(GameDefine.perAutoSaveTime * GameDefine.perWorldTime + 1);
         Assert.Equal("777", PlayerPrefs.GetString("save0Money"));
     }
