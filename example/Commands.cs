@@ -70,21 +70,22 @@ public static class Commands
         MethodInfo method = component.GetType().GetMethod(words[2]);
         ParameterInfo[] parameters = method.GetParameters();
         object[] values = new object[parameters.Length];
-        if (parameters.Length == 1)
+        string[] args = (words.Length > 3 ? words[3] : "").Split(' ', parameters.Length);
+        for (int i = 0; i < parameters.Length; i++)
         {
-            Type type = parameters[0].ParameterType;
-            string arg = words.Length > 3 ? words[3] : "";
+            Type type = parameters[i].ParameterType;
+            string arg = i < args.Length ? args[i] : "";
             if (type == typeof(GameObject))
             {
-                values[0] = Find(arg).gameObject;
+                values[i] = Find(arg).gameObject;
             }
             else if (typeof(Component).IsAssignableFrom(type))
             {
-                values[0] = Find(arg).gameObject.GetComponents<Component>().First(type.IsInstanceOfType);
+                values[i] = Find(arg).gameObject.GetComponents<Component>().First(type.IsInstanceOfType);
             }
             else
             {
-                values[0] = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+                values[i] = Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
             }
         }
         method.Invoke(component, values);

@@ -153,5 +153,19 @@ public class SystemTip : MonoBehaviour
 
 	public void View_OpenWindow(GameObject obj)
 	{
+		int type = obj.GetComponent<OptionData>().ID;
+		CloseTip(obj);
+		if (type == 0)
+		{
+			Game.GetComponent<UI_Goal>().OpenWindow();
+		}
+		else if (type == 1)
+		{
+			Game.GetComponent<UI_Upgrade>().OpenWindow();
+		}
+		else if (type == 2)
+		{
+			Game.GetComponent<UI_Award>().OpenWindow();
+		}
 	}
 }

@@ -89,6 +89,18 @@ public class HelperTests
     }
 
     [Fact]
+    public void TheOpenWindowTipsViewButtonClosesItAndOpensItsWindow()
+    {
+        Play.NewGame();
+        Play.Do("press Game SystemTip SystemTip_OpenWindow 升级 1");
+        Play.Do("press Game SystemTip View_OpenWindow Canvas/UI/tip/tip_openwindow(Clone)");
+        Play.Run(0.05f);
+        Assert.Empty(Kids("Canvas/UI/tip"));
+        Assert.True(Play.Active("Canvas/UI/ui_upgrade"));
+        Assert.True(GameLogic.TimeGo);
+    }
+
+    [Fact]
     public void GainsFlyInOneAfterAnotherNoneForZero()
     {
         Play.NewGame();
