@@ -68,7 +68,7 @@ public class GameDefine
     public static int awardTime = 600;                  //广告奖励间隔（秒）
     public static int MaxGetAwardGemCount_OneDay = 10;  //每日广告奖励次数
     public static int[] AdRewardNum = new int[] { 5000, 5, 10 };//广告奖励[资金,物资,爱心]
-    public static int[] ShowADTime = new int[] { 2020, 3, 1 };//此日期前向服务器获取广告状态[年,月,日]
+    public static int[] ShowADTime = new int[] { 2027, 6, 1 };//此日期前向服务器获取广告状态[年,月,日]
     public static int showAwardShareBtnTime = 3;        //第几天起显示奖励按钮
     public static int[] reviewTime = new int[] { 3, 1 };//第几天起提示好评和关注
     public static int shareAwardTimes = 3;              //分享奖励天数
