@@ -12,10 +12,20 @@ public class GuideTip : MonoBehaviour
     /// </summary>
     void ShowGuideTip()
     {
-        if (GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).activeSelf == false)
+        if (GuideStep().activeSelf == false)
         {
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(true);
+            GuideStep().SetActive(true);
         }
+    }
+
+    /// <summary>
+    /// The current guide step's object. GameObject.Find skips hidden objects, so the step is looked
+    /// up under the active root that its path starts with.
+    /// </summary>
+    static GameObject GuideStep()
+    {
+        string[] path = GameConfig.Guide.Path[GameData.Player.GuideTipIndex].Split(new char[] { '/' }, 2);
+        return GameObject.Find(path[0]).transform.Find(path[1]).gameObject;
     }
 
     public static void CloseGuideTip(int index)
@@ -29,13 +39,13 @@ public class GuideTip : MonoBehaviour
         // between.
         if (index > -1 && index >= GameData.Player.GuideTipIndex)
         {
-            GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(false);
+            GuideStep().SetActive(false);
             GameData.Player.GuideTipIndex = index + 1;
             // Closing the last step (index == MaxGuideTipNum) opens nothing, and the index becomes
             // MaxGuideTipNum + 1, which ends the guide.
             if (index < GameDefine.MaxGuideTipNum)
             {
-                GameObject.Find(GameConfig.Guide.Path[GameData.Player.GuideTipIndex]).SetActive(true);
+                GuideStep().SetActive(true);
             }
         }
     }

@@ -87,7 +87,7 @@ public class Menu : MonoBehaviour
         Game.GetComponent<UI_Save>().CloseWindow();
         UICamera.gameObject.GetComponent<WaterWaveScript>().enabled = true;
         UICamera.gameObject.GetComponent<BlurScript>().enabled = true;
-        GameObject.Find("Canvas/UI/btn_start").gameObject.SetActive(false);
+        GameObject.Find("Canvas/UI").transform.Find("btn_start").gameObject.SetActive(false);
         GameObject.Find("Canvas/UI/btn_language").gameObject.SetActive(false);
         // The 2-second delay lets the water and blur effects play before the scene loads.
         Invoke("ChangeScene", 2.0f);

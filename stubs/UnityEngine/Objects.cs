@@ -253,6 +253,7 @@ namespace UnityEngine
             return c;
         }
 
+        // As in the engine, only an object active in the hierarchy is found.
         public static GameObject Find(string name)
         {
             string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
@@ -263,7 +264,7 @@ namespace UnityEngine
                     if (root.activeSelf && root.name == parts[0])
                     {
                         Transform found = root.transform.Find(parts[1]);
-                        return found == null ? null : found.gameObject;
+                        return found == null || !found.gameObject.activeInHierarchy ? null : found.gameObject;
                     }
                 }
                 else
