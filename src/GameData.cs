@@ -670,6 +670,7 @@ public class GameData : MonoBehaviour
 
         // Goal is copied into a new list so that later changes never alter GameConfig's InitGoal.
         Player.Goal = new List<int>(GameConfig.Goal.InitGoal);
+        Player.ChouLeftTime = 300;
         Player.GuideTipIndex = 0;
         Player.AllDone = 0;
         Player.LeaveGame_Time = "";

@@ -1239,6 +1239,7 @@ public class GameLogic : MonoBehaviour{
             Debug.Log(getData.text);
             ShowServerData(getData.text);
         }
+        getData.Dispose();
     }
 
     void ShowServerData(string data)
@@ -1380,6 +1381,7 @@ public class GameLogic : MonoBehaviour{
                 ShowADBtn = false;
             }
         }
+        getData.Dispose();
     }
 
     //检查广告展示状态

@@ -52,7 +52,7 @@ public class SystemMsg : MonoBehaviour
         {
             showdelay = 0;
         }
-        Transform txt = Instantiate(SysMsg_Skill, new Vector3(0, 0, 0), SysMsg_Tip.rotation);
+        Transform txt = Instantiate(SysMsg_Skill, new Vector3(0, 0, 0), SysMsg_Skill.rotation);
         txt.SetParent(UI_Msg, false);
         txt.Find("msg").GetComponent<Text>().text = msg;
         txt.GetComponent<Ani_SkillMsg>().DelayShow(showdelay);

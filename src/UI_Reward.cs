@@ -24,6 +24,10 @@ public class UI_Reward : MonoBehaviour
 		{
 			thisUI.Find("window").GetComponent<AudioSource>().mute = false;
 		}
+		else
+		{
+			thisUI.Find("window").GetComponent<AudioSource>().mute = true;
+		}
 		thisUI.gameObject.SetActive(true);
 	}
 

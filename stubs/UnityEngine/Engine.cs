@@ -423,7 +423,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real HTTP GET with a short timeout; error is set when it fails.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
         readonly Task request;
@@ -459,6 +459,11 @@ namespace UnityEngine
         internal void Wait()
         {
             request.Wait();
+        }
+
+        /// <summary>The client is shared, so a request holds nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 
