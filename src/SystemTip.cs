@@ -28,18 +28,18 @@ public class SystemTip : MonoBehaviour
 		UI_back.gameObject.SetActive(true);
 		// Each call makes a new popup, so stacked tips are allowed. The count of Tip's children
 		// tracks how many are open.
-		Transform transform = Instantiate(UI_systemTip, new Vector3(0f, 0f, 0f), UI_systemTip.rotation);
-		transform.SetParent(Tip, false);
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		Transform tipWindow = Instantiate(UI_systemTip, new Vector3(0f, 0f, 0f), UI_systemTip.rotation);
+		tipWindow.SetParent(Tip, false);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
         if(record)
         {
-			transform.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
+			tipWindow.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
         } else
         {
-			transform.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
+			tipWindow.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
 
 		}
-		transform.gameObject.SetActive(true);
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -50,16 +50,16 @@ public class SystemTip : MonoBehaviour
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip, new Vector3(0f, 0f, 0f), UI_systemTip.rotation);
-		transform.SetParent(Tip, false);
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		transform.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
-		transform.gameObject.SetActive(true);
+		Transform tipWindow = Instantiate(UI_systemTip, new Vector3(0f, 0f, 0f), UI_systemTip.rotation);
+		tipWindow.SetParent(Tip, false);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		tipWindow.Find("img_back/btn_confirm/Text").GetComponent<Text>().text = LanguageBase.GetString(22);
+		tipWindow.gameObject.SetActive(true);
 
 		if (PlayerPrefs.GetString("SoundOn") == "yes")
 		{
-			transform.GetComponent<AudioSource>().enabled = true;
-			transform.GetComponent<AudioSource>().Play();
+			tipWindow.GetComponent<AudioSource>().enabled = true;
+			tipWindow.GetComponent<AudioSource>().Play();
 		}
 	}
 
@@ -82,44 +82,44 @@ public class SystemTip : MonoBehaviour
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip_getwuzi, new Vector3(0f, 0f, 0f), UI_systemTip_getwuzi.rotation);
-		transform.SetParent(Tip, false);
+		Transform tipWindow = Instantiate(UI_systemTip_getwuzi, new Vector3(0f, 0f, 0f), UI_systemTip_getwuzi.rotation);
+		tipWindow.SetParent(Tip, false);
 
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		transform.gameObject.SetActive(true);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	public void SystemTip_GetBackItem(string tip)
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip_getbackitem, new Vector3(0f, 0f, 0f), UI_systemTip_getbackitem.rotation);
-		transform.SetParent(Tip, false);
+		Transform tipWindow = Instantiate(UI_systemTip_getbackitem, new Vector3(0f, 0f, 0f), UI_systemTip_getbackitem.rotation);
+		tipWindow.SetParent(Tip, false);
 
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		transform.gameObject.SetActive(true);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	public void SystemTip_ChangePosition(string tip)
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip_changeposition, new Vector3(0f, 0f, 0f), UI_systemTip_changeposition.rotation);
-		transform.SetParent(Tip, false);
+		Transform tipWindow = Instantiate(UI_systemTip_changeposition, new Vector3(0f, 0f, 0f), UI_systemTip_changeposition.rotation);
+		tipWindow.SetParent(Tip, false);
 
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		transform.gameObject.SetActive(true);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	public void SystemTip_Destroy(string tip)
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip_destroy, new Vector3(0f, 0f, 0f), UI_systemTip_destroy.rotation);
-		transform.SetParent(Tip, false);
+		Transform tipWindow = Instantiate(UI_systemTip_destroy, new Vector3(0f, 0f, 0f), UI_systemTip_destroy.rotation);
+		tipWindow.SetParent(Tip, false);
 
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		transform.gameObject.SetActive(true);
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -130,25 +130,25 @@ public class SystemTip : MonoBehaviour
 	{
 		GameLogic.WorldTimePause();
 		UI_back.gameObject.SetActive(true);
-		Transform transform = Instantiate(UI_systemTip_openwindow, new Vector3(0f, 0f, 0f), UI_systemTip_openwindow.rotation);
-		transform.SetParent(Tip, false);
-		transform.GetComponent<OptionData>().ID = type;
-		transform.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
-		string t = "";
+		Transform tipWindow = Instantiate(UI_systemTip_openwindow, new Vector3(0f, 0f, 0f), UI_systemTip_openwindow.rotation);
+		tipWindow.SetParent(Tip, false);
+		tipWindow.GetComponent<OptionData>().ID = type;
+		tipWindow.Find("img_back/img_txtback/txt_tip").GetComponent<Text>().text = tip;
+		string viewText = "";
 		if (type == 0)
 		{
-			t = LanguageBase.GetString(857);
+			viewText = LanguageBase.GetString(857);
 		}
 		else if (type == 1)
 		{
-			t = LanguageBase.GetString(858);
+			viewText = LanguageBase.GetString(858);
 		}
 		else if (type == 2)
 		{
-			t = LanguageBase.GetString(859);
+			viewText = LanguageBase.GetString(859);
 		}
-		transform.Find("img_back/btn_view/Text").GetComponent<Text>().text = t;
-		transform.gameObject.SetActive(true);
+		tipWindow.Find("img_back/btn_view/Text").GetComponent<Text>().text = viewText;
+		tipWindow.gameObject.SetActive(true);
 	}
 
 	public void View_OpenWindow(GameObject obj)

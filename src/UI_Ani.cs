@@ -15,27 +15,27 @@ public class UI_Ani : MonoBehaviour
     public Transform getmoney2;
   
     /// <summary>
-    /// Any anitype outside the four listed leaves transform null, and the Instantiate call then
+    /// Any anitype outside the four listed leaves template null, and the Instantiate call then
     /// fails.
     /// </summary>
     public void PlayGetMoney(int anitype, int num, bool big)
 	{
-		Transform transform = null;
+		Transform template = null;
 		if (anitype == (int)Tip_FlyType.getmoney)
 		{
-			transform = getmoney;
+			template = getmoney;
 		}
         else if (anitype == (int)Tip_FlyType.getgem)
         {
-			transform = getgem;
+			template = getgem;
 
 		} else if (anitype == (int)Tip_FlyType.getwuzi)
 		{
-			transform = getwuzi;
+			template = getwuzi;
 		}
         else if (anitype == (int)Tip_FlyType.getmoney2)
         {
-            transform = getmoney2;
+            template = getmoney2;
         }
         // Delay is the sum of the time left on each active animation, with each capped at 0.5s.
         // For example, 1.2s and 0.3s left gives 0.5 + 0.3 = 0.8s.
@@ -44,14 +44,14 @@ public class UI_Ani : MonoBehaviour
 		{
 			if (item.gameObject.activeSelf)
 			{
-				if ((bool)item.GetComponent<Ani_GetMoney>())
+				if (item.GetComponent<Ani_GetMoney>())
 				{
-					float num2 = item.GetComponent<Ani_GetMoney>().lefttime;
-					if (num2 > 0.5f)
+					float itemLeftTime = item.GetComponent<Ani_GetMoney>().lefttime;
+					if (itemLeftTime > 0.5f)
 					{
-						num2 = 0.5f;
+						itemLeftTime = 0.5f;
 					}
-					lefttime += num2;
+					lefttime += itemLeftTime;
 				}
 			}
 		}
@@ -59,26 +59,26 @@ public class UI_Ani : MonoBehaviour
 		{
 			lefttime = 0f;
 		}
-		Transform transform2 = Instantiate(transform);
+		Transform clone = Instantiate(template);
 		// getmoney2 goes under uiAni2, but only children of uiAni are counted for the delay.
 		if(anitype == (int)Tip_FlyType.getmoney2)
         {
-            transform2.SetParent(uiAni2, false);
+            clone.SetParent(uiAni2, false);
         } else
         {
-            transform2.SetParent(uiAni, false);
+            clone.SetParent(uiAni, false);
         }
 		
-		transform2.Find("back/num").GetComponent<Text>().text = num.ToString();
-		transform2.gameObject.SetActive(true);
+		clone.Find("back/num").GetComponent<Text>().text = num.ToString();
+		clone.gameObject.SetActive(true);
 
 		if (big)
 		{
-			transform2.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "big");
+			clone.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "big");
 		}
 		else
 		{
-			transform2.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "normal");
+			clone.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "normal");
 		}
 
 		// The big flag is reset after every animation, so a caller has to set it again for each
@@ -87,32 +87,32 @@ public class UI_Ani : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Long-count variant for money and gems only. Any other anitype leaves transform null.
+	/// Long-count variant for money and gems only. Any other anitype leaves template null.
 	/// </summary>
 	public void PlayGetMoney_L(int anitype,long num, bool big)
 	{
-		Transform transform = null;
+		Transform template = null;
 		if (anitype == (int)Tip_FlyType.getmoney)
 		{
-			transform = getmoney;
+			template = getmoney;
 		}
 		else if (anitype == (int)Tip_FlyType.getgem)
 		{
-			transform = getgem;
+			template = getgem;
 		}
 		float lefttime = 0f;
 		foreach (Transform item in uiAni)
 		{
 			if (item.gameObject.activeSelf)
 			{
-				if ((bool)item.GetComponent<Ani_GetMoney>())
+				if (item.GetComponent<Ani_GetMoney>())
 				{
-					float num2 = item.GetComponent<Ani_GetMoney>().lefttime;
-					if (num2 > 0.5f)
+					float itemLeftTime = item.GetComponent<Ani_GetMoney>().lefttime;
+					if (itemLeftTime > 0.5f)
 					{
-						num2 = 0.5f;
+						itemLeftTime = 0.5f;
 					}
-					lefttime += num2;
+					lefttime += itemLeftTime;
 				}
 			}
 		}
@@ -120,18 +120,18 @@ public class UI_Ani : MonoBehaviour
 		{
 			lefttime = 0f;
 		}
-		Transform transform2 = Instantiate(transform);
-		transform2.SetParent(uiAni, false);
-		transform2.Find("back/num").GetComponent<Text>().text = num.ToString();
-		transform2.gameObject.SetActive(true);
+		Transform clone = Instantiate(template);
+		clone.SetParent(uiAni, false);
+		clone.Find("back/num").GetComponent<Text>().text = num.ToString();
+		clone.gameObject.SetActive(true);
 
 		if (big)
 		{
-			transform2.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "big");
+			clone.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "big");
 		}
 		else
 		{
-			transform2.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "normal");
+			clone.GetComponent<Ani_GetMoney>().DelayShow(lefttime, "normal");
 		}
 
 		GameLogic.IsGetBigMoney = false;

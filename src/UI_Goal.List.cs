@@ -14,33 +14,33 @@ public partial class UI_Goal : MonoBehaviour
 
 	void LoadData()
 	{
-		List<int> list = new List<int>();
+		List<int> claimed = new List<int>();
 		// Player.Goal must have at least as many entries as the configured goals.
 		for (int i = 0; i < GameConfig.Goal.Info.Length; i++)
 		{
 			if (GameData.Player.Goal[i] == (int)Goal_State.yilingqu)
 			{
-				list.Add(i);
+				claimed.Add(i);
 				continue;
 			}
 			// The template row "child" stays in the list. It is expected to keep the ID -99, which
 			// the cleanup keeps and the refresh skips because it only handles IDs above -1.
-			Transform transform = Instantiate(ui_list.Find("child"));
-			transform.SetParent(ui_list, false);
-			transform.GetComponent<OptionData>().ID = i;
-			transform.Find("info").GetComponent<Text>().text = GameConfig.Goal.Info[i];
-			transform.Find("reward/num").GetComponent<Text>().text = GameConfig.Goal.Reward[i].ToString();
-			transform.gameObject.SetActive(true);
+			Transform row = Instantiate(ui_list.Find("child"));
+			row.SetParent(ui_list, false);
+			row.GetComponent<OptionData>().ID = i;
+			row.Find("info").GetComponent<Text>().text = GameConfig.Goal.Info[i];
+			row.Find("reward/num").GetComponent<Text>().text = GameConfig.Goal.Reward[i].ToString();
+			row.gameObject.SetActive(true);
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < claimed.Count; j++)
 		{
-			int index = list[j];
-			Transform transform2 = Instantiate(ui_list.Find("child"));
-			transform2.SetParent(ui_list, false);
-			transform2.GetComponent<OptionData>().ID = index;
-			transform2.Find("info").GetComponent<Text>().text = GameConfig.Goal.Info[index];
-			transform2.Find("reward/num").GetComponent<Text>().text = GameConfig.Goal.Reward[index].ToString();
-			transform2.gameObject.SetActive(true);
+			int index = claimed[j];
+			Transform row = Instantiate(ui_list.Find("child"));
+			row.SetParent(ui_list, false);
+			row.GetComponent<OptionData>().ID = index;
+			row.Find("info").GetComponent<Text>().text = GameConfig.Goal.Info[index];
+			row.Find("reward/num").GetComponent<Text>().text = GameConfig.Goal.Reward[index].ToString();
+			row.gameObject.SetActive(true);
 		}
 		RefreshUI();
 	}
@@ -60,17 +60,12 @@ public partial class UI_Goal : MonoBehaviour
 	{
 		foreach (Transform item in ui_list)
 		{
-			int iD = item.GetComponent<OptionData>().ID;
-			if (iD > -1)
+			int id = item.GetComponent<OptionData>().ID;
+			if (id > -1)
 			{
-				item.Find("state").GetComponent<Text>().text = GetState(iD);
-				bool active = false;
+				item.Find("state").GetComponent<Text>().text = GetState(id);
 				// The claim button shows only while the goal is in the claimable state.
-				if (GameData.Player.Goal[iD] == (int)Goal_State.keyi)
-				{
-					active = true;
-				}
-				item.Find("btn_get").gameObject.SetActive(active);
+				item.Find("btn_get").gameObject.SetActive(GameData.Player.Goal[id] == (int)Goal_State.keyi);
 			}
 		}
 	}
@@ -78,7 +73,7 @@ public partial class UI_Goal : MonoBehaviour
 	string GetState(int goal)
 	{
 		string result = "";
-		int num = GameConfig.Goal.Type[goal];
+		int type = GameConfig.Goal.Type[goal];
 		if (GameData.Player.Goal[goal] == (int)Goal_State.keyi)
 		{
 			result = "可领取";
@@ -87,19 +82,19 @@ public partial class UI_Goal : MonoBehaviour
 		{
 			result = "已领取";
 		}
-		else if (num == (int)Goal_Type.zhiyu)
+		else if (type == (int)Goal_Type.zhiyu)
 		{
 			result = string.Format("{0}/{1}", GameData.Player.ZhiyuNum, GameConfig.Goal.Param[goal]);
 		}
-		else if (num == (int)Goal_Type.zhiyuTexiao)
+		else if (type == (int)Goal_Type.zhiyuTexiao)
 		{
 			result = string.Format("{0}/{1}", GameData.Player.ZhiyuNum_Texiao, GameConfig.Goal.Param[goal]);
 		}
-		else if (num == (int)Goal_Type.yaoqingTpye6)
+		else if (type == (int)Goal_Type.yaoqingTpye6)
 		{
 			result = "0/1";
 		}
-		else if (num == (int)Goal_Type.summonPetType3)
+		else if (type == (int)Goal_Type.summonPetType3)
 		{
 			result = "0/1";
 		}
@@ -111,11 +106,11 @@ public partial class UI_Goal : MonoBehaviour
 	/// </summary>
 	public void GetReward(GameObject obj)
 	{
-		int iD = obj.GetComponent<OptionData>().ID;
-		if (GameData.Player.Goal[iD] == (int)Goal_State.keyi)
+		int id = obj.GetComponent<OptionData>().ID;
+		if (GameData.Player.Goal[id] == (int)Goal_State.keyi)
 		{
-			GameData.Player.Goal[iD] = (int)Goal_State.yilingqu;
-			GameData.SetGem(GameConfig.Goal.Reward[iD]);
+			GameData.Player.Goal[id] = (int)Goal_State.yilingqu;
+			GameData.SetGem(GameConfig.Goal.Reward[id]);
 			RefreshUI();
 			GameLogic.CheckGoal();
 		}

@@ -24,14 +24,14 @@ public class UI_Language : MonoBehaviour
 
 	void LoadData()
 	{
-		Transform transform = thisUI.Find("window/scroll/grid");
+		Transform grid = thisUI.Find("window/scroll/grid");
 		for (int i = 0; i < LanguageNames.Length; i++)
 		{
-			Transform transform2 = Instantiate(transform.Find("child"));
-			transform2.SetParent(transform, false);
-			transform2.GetComponent<OptionData>().ID = i;
-			transform2.gameObject.SetActive(true);
-			transform2.Find("name").GetComponent<Text>().text = LanguageNames[i];
+			Transform row = Instantiate(grid.Find("child"));
+			row.SetParent(grid, false);
+			row.GetComponent<OptionData>().ID = i;
+			row.gameObject.SetActive(true);
+			row.Find("name").GetComponent<Text>().text = LanguageNames[i];
 		}
 	}
 

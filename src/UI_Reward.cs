@@ -39,73 +39,73 @@ public class UI_Reward : MonoBehaviour
 
 	void LoadData()
 	{
-		List<int[]> list = new List<int[]>();
+		List<int[]> merged = new List<int[]>();
 		for (int i = 0; i < items.Count; i++)
 		{
 			// The merge does a linear search, O(n²), which is fine for short lists. For example,
 			// {-1,5},{-1,3} gives {-1,8}.
-			if (list.Count == 0)
+			if (merged.Count == 0)
 			{
-				list.Add(new int[2]
+				merged.Add(new int[]
 				{
 					items[i][0],
 					items[i][1]
 				});
 				continue;
 			}
-			bool flag = false;
-			for (int j = 0; j < list.Count; j++)
+			bool found = false;
+			for (int j = 0; j < merged.Count; j++)
 			{
-				if (list[j][0] == items[i][0])
+				if (merged[j][0] == items[i][0])
 				{
-					list[j][1] += items[i][1];
-					flag = true;
+					merged[j][1] += items[i][1];
+					found = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!found)
 			{
-				list.Add(new int[2]
+				merged.Add(new int[]
 				{
 					items[i][0],
 					items[i][1]
 				});
 			}
 		}
-		for (int k = 0; k < list.Count; k++)
+		for (int k = 0; k < merged.Count; k++)
 		{
-			int num = list[k][0];
-			int num2 = list[k][1];
-			Transform transform = Instantiate(itemList.Find("child"));
-			transform.SetParent(itemList, false);
-			transform.GetComponent<OptionData>().ID = num;
-			transform.name = num.ToString();
+			int id = merged[k][0];
+			int count = merged[k][1];
+			Transform row = Instantiate(itemList.Find("child"));
+			row.SetParent(itemList, false);
+			row.GetComponent<OptionData>().ID = id;
+			row.name = id.ToString();
 			Sprite sprite;
-			string text = "";
+			string itemName = "";
 
 
 			// -1 uses icon 0. -2 and every other id use icon 1, and only -1 and -2 explicitly
 			// clear the name.
-			if (num == -1)
+			if (id == -1)
 			{
 
 				sprite = GameLogic.Icons[0];
-				text = "";
+				itemName = "";
 
-			} else if (num == -2)
+			} else if (id == -2)
 			{
 				sprite = GameLogic.Icons[1];
-				text = "";
+				itemName = "";
 			}
 			else
 			{
 				sprite = GameLogic.Icons[1];
 			}
 
-			transform.Find("icon").GetComponent<Image>().sprite = sprite;
-			transform.Find("count").GetComponent<Text>().text = num2.ToString();
-			transform.Find("name").GetComponent<Text>().text = text;
-			transform.gameObject.SetActive(true);
+			row.Find("icon").GetComponent<Image>().sprite = sprite;
+			row.Find("count").GetComponent<Text>().text = count.ToString();
+			row.Find("name").GetComponent<Text>().text = itemName;
+			row.gameObject.SetActive(true);
 		}
 	}
 

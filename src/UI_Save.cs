@@ -22,36 +22,33 @@ public class UI_Save : MonoBehaviour
 
 	void LoadData()
 	{
-		Transform transform = thisUI.Find("window/scroll/grid");
+		Transform grid = thisUI.Find("window/scroll/grid");
 		for (int i = 0; i < GameDefine.MaxSaveIndex; i++)
 		{
-			Transform transform2 = Instantiate(transform.Find("child"));
-			transform2.SetParent(transform, false);
-			transform2.GetComponent<OptionData>().ID = i;
-			transform2.gameObject.SetActive(true);
-			bool active = false;
-			bool active2 = false;
-			bool active3 = false;
+			Transform row = Instantiate(grid.Find("child"));
+			row.SetParent(grid, false);
+			row.GetComponent<OptionData>().ID = i;
+			row.gameObject.SetActive(true);
+			bool used = false;
 			// A slot counts as used only when SaveIndex-i is exactly "yes". Its WorldTime array
 			// must then be non-empty, or reading element 0 throws.
 			if (PlayerPrefs.GetString("SaveIndex-" + i) == "yes")
 			{
-				transform2.Find("name").GetComponent<Text>().text = PlayerPrefs.GetString("save" + i + "Name");
-				transform2.Find("time").GetComponent<Text>().text = string.Format("第{0}天", PlayerPrefsX.GetIntArray("save" + i + "WorldTime")[0]);
-				transform2.Find("cure/num").GetComponent<Text>().text = PlayerPrefs.GetInt("save" + i + "ZhiyuNum").ToString();
-				transform2.Find("death/num").GetComponent<Text>().text = PlayerPrefs.GetInt("save" + i + "SiwangNum").ToString();
-				active3 = true;
+				row.Find("name").GetComponent<Text>().text = PlayerPrefs.GetString("save" + i + "Name");
+				row.Find("time").GetComponent<Text>().text = string.Format("第{0}天", PlayerPrefsX.GetIntArray("save" + i + "WorldTime")[0]);
+				row.Find("cure/num").GetComponent<Text>().text = PlayerPrefs.GetInt("save" + i + "ZhiyuNum").ToString();
+				row.Find("death/num").GetComponent<Text>().text = PlayerPrefs.GetInt("save" + i + "SiwangNum").ToString();
 				// Cure, death and delete are only shown for used slots. Empty slots show the
 				// new-game label.
-				active = (active2 = true);
+				used = true;
 			}
 			else
 			{
-				transform2.Find("name").GetComponent<Text>().text = "新游戏";
+				row.Find("name").GetComponent<Text>().text = "新游戏";
 			}
-			transform2.Find("cure").gameObject.SetActive(active);
-			transform2.Find("death").gameObject.SetActive(active2);
-			transform2.Find("btn_delete").gameObject.SetActive(active3);
+			row.Find("cure").gameObject.SetActive(used);
+			row.Find("death").gameObject.SetActive(used);
+			row.Find("btn_delete").gameObject.SetActive(used);
 		}
 	}
 
