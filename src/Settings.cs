@@ -102,7 +102,7 @@ public class Settings : MonoBehaviour
                 else
                 {
                     // Remaining seconds are truncated to a whole number for the message.
-                    GameTip.SystemMsg(string.Format(LanguageBase.GetString(806), ((int)left)));
+                    GameTip.SystemMsg(string.Format(LanguageBase.GetString(806), (int)left));
                 }
                        
             }
@@ -133,12 +133,12 @@ public class Settings : MonoBehaviour
         viewAD_Award = -1; 
         // The cooldown starts now, stored in UTC.
         GameData.Player.ADAward_Time = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
-        int award_gem = Base.GetAdRewardNum(0);
+        int award_money = Base.GetAdRewardNum(0);
         int award_wuzi = Base.GetAdRewardNum(1);
-        int award_money = Base.GetAdRewardNum(2);
-        GameData.SetMoney(award_gem);
+        int award_gem = Base.GetAdRewardNum(2);
+        GameData.SetMoney(award_money);
         GameData.SetWuzi(award_wuzi);
-        GameData.SetGem(award_money);
+        GameData.SetGem(award_gem);
         // ViewADCount is the all-time total; ADAward_Count is the daily count checked against
         // MaxGetAwardGemCount_OneDay.
         GameData.Player.ViewADCount++;
@@ -250,7 +250,7 @@ public class Settings : MonoBehaviour
     {
         GameData.SetGem(GameDefine.shareAwardGem);
         GameData.Player.ShareAwardLeft--;
-        GameTip.SystemTip(string.Format(LanguageBase.GetString(808), (GameDefine.shareAwardGem)));
+        GameTip.SystemTip(string.Format(LanguageBase.GetString(808), GameDefine.shareAwardGem));
         PlayerPrefs.SetString(System.DateTime.Today.ToString("yyyy-MM-dd"), "got");
         GameData.Save();
 
