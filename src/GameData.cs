@@ -282,7 +282,7 @@ public class GameData : MonoBehaviour
         GameLogic.RefreshInformation();
         // UI animation type 1 belongs to this method. The click path below uses type 4 and never
         // shows the big-money variant.
-        GameTip.PlayUIAni(1, add,GameLogic.IsGetBigMoney);
+        GameTip.PlayUIAni((int)Tip_FlyType.getmoney, add,GameLogic.IsGetBigMoney);
     }
 
     /// <summary>
@@ -307,7 +307,7 @@ public class GameData : MonoBehaviour
         }
 
         GameLogic.RefreshInformation();
-        GameTip.PlayUIAni(4, add, false);
+        GameTip.PlayUIAni((int)Tip_FlyType.getmoney2, add, false);
     }
 
     static void MoneyAnalitics()
@@ -343,7 +343,7 @@ public class GameData : MonoBehaviour
         }
 
         GameLogic.RefreshInformation();
-        GameTip.PlayUIAni(2, add, GameLogic.IsGetBigMoney);
+        GameTip.PlayUIAni((int)Tip_FlyType.getgem, add, GameLogic.IsGetBigMoney);
     }
     #endregion
 
@@ -361,7 +361,7 @@ public class GameData : MonoBehaviour
         }
 
         GameLogic.RefreshInformation();
-        GameTip.PlayUIAni(3, add, GameLogic.IsGetBigMoney);
+        GameTip.PlayUIAni((int)Tip_FlyType.getwuzi, add, GameLogic.IsGetBigMoney);
     }
 
 

@@ -702,21 +702,21 @@ public class GameLogic : MonoBehaviour{
             int id = child.GetComponent<OptionData>().ID;
             if(id > -1)
             {
-                bool chuang1 = false;
-                bool chuang2 = false;
-                bool chuang3 = false;
-                bool chuang4 = false;
+                bool hasBingren = false;
+                bool isAuto = false;
+                bool isLocked = false;
+                bool needYao = false;
                 if (GameData.Yiyuan.IconId[id] > -1)
                 {
-                    chuang1 = true;
+                    hasBingren = true;
                     child.Find("icon").GetComponent<Image>().sprite = Icons[GameData.Yiyuan.IconId[id]];
                     child.Find("state").GetComponent<Text>().text = GetBingrenState(id);
                     // The bed number inside its ward assumes 8 beds per ward.
                     child.Find("index").GetComponent<Text>().text = (id - GameConfig.Yiyuan.Bingfang[id] * 8 + 1).ToString();
-                    child.Find("Slider").GetComponent<Slider>().value = (float)GameData.Yiyuan.Progress[id] / (float)GameDefine.ZhiliaoMaxProgress;
+                    child.Find("Slider").GetComponent<Slider>().value = (float)GameData.Yiyuan.Progress[id] / GameDefine.ZhiliaoMaxProgress;
                     if (GameData.Yiyuan.ZhiliaoType[id] > -1)
                     {
-                        chuang4 = true;
+                        needYao = true;
                         child.Find("yao").GetComponent<Image>().sprite = Icons[GameDefine.YaoIcons[GameData.Yiyuan.ZhiliaoType[id]]];
                     }
 
@@ -724,20 +724,20 @@ public class GameLogic : MonoBehaviour{
 
                 if (GameData.Yiyuan.Auto[id] == 1)
                 {
-                    chuang2 = true;
+                    isAuto = true;
                 }
 
                 if (GameData.Yiyuan.JiesuoState[id] == 0)
                 {
-                    chuang3 = true;
+                    isLocked = true;
                 }
 
-                child.Find("icon").gameObject.SetActive(chuang1);
-                child.Find("state").gameObject.SetActive(chuang1);
-                child.Find("Slider").gameObject.SetActive(chuang1);
-                child.Find("auto").gameObject.SetActive(chuang2);
-                child.Find("lock").gameObject.SetActive(chuang3);
-                child.Find("yao").gameObject.SetActive(chuang4);
+                child.Find("icon").gameObject.SetActive(hasBingren);
+                child.Find("state").gameObject.SetActive(hasBingren);
+                child.Find("Slider").gameObject.SetActive(hasBingren);
+                child.Find("auto").gameObject.SetActive(isAuto);
+                child.Find("lock").gameObject.SetActive(isLocked);
+                child.Find("yao").gameObject.SetActive(needYao);
             }            
         }
 
@@ -758,26 +758,26 @@ public class GameLogic : MonoBehaviour{
             int id = child.GetComponent<OptionData>().ID;
             if(id > -1)
             {
-                bool chuang1 = false;
-                bool chuang2 = false;
+                bool isLocked = false;
+                bool needYao = false;
                 if(GameData.Player.BingfangState[id] == 0)
                 {
-                    chuang1 = true;
+                    isLocked = true;
                 }
                 // The warning is not shown on the current ward, whose beds already show their own
                 // drug icons.
                 if(chuang_need_medicine[id] == 1 && CurBingfang != id)
                 {
-                    chuang2 = true;
+                    needYao = true;
                 }
 
-                child.Find("lock").gameObject.SetActive(chuang1);
-                child.Find("tip").gameObject.SetActive(chuang2);
+                child.Find("lock").gameObject.SetActive(isLocked);
+                child.Find("tip").gameObject.SetActive(needYao);
             }            
         }
 
         //特效药数量
-        Bingfang.Find("info/btn_texiaoyao/cost/num").GetComponent<Text>().text = "1" + "/" + GameData.Player.Texiao.ToString();
+        Bingfang.Find("info/btn_texiaoyao/cost/num").GetComponent<Text>().text = "1/" + GameData.Player.Texiao.ToString();
         Bingfang.Find("info/btn_texiaoyao/Slider").GetComponent<Slider>().value = (float)GameData.Player.TexiaoProgress / GameDefine.TexiaoMaxProgress;
     }
 
@@ -850,7 +850,7 @@ public class GameLogic : MonoBehaviour{
     //刷新当前病床信息
     void RefreshBingchuangInfo()
     {
-        bool chuang1 = false;
+        bool showAuto = false;
 
         if (GameData.Yiyuan.IconId[Curchuang] > -1)
         {
@@ -865,10 +865,10 @@ public class GameLogic : MonoBehaviour{
 
         if (GameData.Yiyuan.Auto[Curchuang] != 1)
         {
-            chuang1 = true;
+            showAuto = true;
         }
 
-        Bingfang.Find("info/btn_auto").gameObject.SetActive(chuang1);
+        Bingfang.Find("info/btn_auto").gameObject.SetActive(showAuto);
 
     }
 
@@ -1096,14 +1096,14 @@ public class GameLogic : MonoBehaviour{
                 {
                     if(GameData.Player.ZhiyuNum >= GameConfig.Goal.Param[i])
                     {
-                        GameData.Player.Goal[i] = 1;
+                        GameData.Player.Goal[i] = (int)Goal_State.keyi;
                     }
                 }
                 else if(type == 1)
                 {
                     if (GameData.Player.ZhiyuNum_Texiao >= GameConfig.Goal.Param[i])
                     {
-                        GameData.Player.Goal[i] = 1;
+                        GameData.Player.Goal[i] = (int)Goal_State.keyi;
                     }
                 }
                 else if(type == 2)
@@ -1112,7 +1112,7 @@ public class GameLogic : MonoBehaviour{
                     // day as a best record and uploads scores.
                     if (GameData.World.Time[0] >= GameDefine.Bingren.Length && GameData.Player.YisiNum == 0 && GameData.Player.QuezhenNum == 0 && GameData.Player.SiwangNum == 0)
                     {
-                        GameData.Player.Goal[i] = 1;
+                        GameData.Player.Goal[i] = (int)Goal_State.keyi;
 
                         GameData.Player.Max_ZhiyuTime = GameData.World.Time[0];
                         if (GameData.Player.Max_ZhiyuTime > PlayerPrefs.GetInt("record_maxtime"))
@@ -1127,12 +1127,12 @@ public class GameLogic : MonoBehaviour{
                 {
                     if(GameData.Player.BingfangState[GameConfig.Goal.Param[i]] == 1)
                     {
-                        GameData.Player.Goal[i] = 1;
+                        GameData.Player.Goal[i] = (int)Goal_State.keyi;
                     }
                 }
             }
 
-            if(GameData.Player.Goal[i] == 1)
+            if(GameData.Player.Goal[i] == (int)Goal_State.keyi)
             {
                 have = true;
             }
@@ -1473,11 +1473,11 @@ public class GameLogic : MonoBehaviour{
 
         for (int i = 0; i < GameConfig.Icon.iconPath.Length; i++)
         {
-            Texture2D t2 = (Texture2D)Resources.Load(GameConfig.Icon.iconPath[i]);
+            Texture2D texture = (Texture2D)Resources.Load(GameConfig.Icon.iconPath[i]);
             // Assumes every path loads a Texture2D. A missing resource throws here.
-            Sprite p = Sprite.Create(t2, new Rect(new Vector2(0, 0), new Vector2(t2.width, t2.height)), new Vector2(0.5f, 0.5f));
+            Sprite sprite = Sprite.Create(texture, new Rect(new Vector2(0, 0), new Vector2(texture.width, texture.height)), new Vector2(0.5f, 0.5f));
 
-            Icons.Add(p);
+            Icons.Add(sprite);
         }
     }
 
@@ -1522,12 +1522,8 @@ public class GameLogic : MonoBehaviour{
 
         // Gives the absolute gap to now in UTC, so times in the future count as positive too.
         System.DateTime myDateTime = System.Convert.ToDateTime(time);
-        System.DateTime nowDatetime2 = System.DateTime.UtcNow;
-        System.TimeSpan ts3 = new System.TimeSpan(myDateTime.Ticks);
-        System.TimeSpan ts4 = new System.TimeSpan(nowDatetime2.Ticks);
-        System.TimeSpan ts5 = ts3.Subtract(ts4).Duration();
 
-        return (float)ts5.TotalSeconds;
+        return (float)myDateTime.Subtract(System.DateTime.UtcNow).Duration().TotalSeconds;
     }
 
     //判断玩家离开时间
@@ -1540,12 +1536,8 @@ public class GameLogic : MonoBehaviour{
 
         // The input is taken as UTC+8 and shifted to UTC before the comparison.
         System.DateTime myDateTime = System.Convert.ToDateTime(BJtime).AddHours(-8);
-        System.DateTime nowDatetime2 = System.DateTime.UtcNow;
-        System.TimeSpan ts3 = new System.TimeSpan(myDateTime.Ticks);
-        System.TimeSpan ts4 = new System.TimeSpan(nowDatetime2.Ticks);
-        System.TimeSpan ts5 = ts3.Subtract(ts4).Duration();
 
-        return (float)ts5.TotalSeconds;
+        return (float)myDateTime.Subtract(System.DateTime.UtcNow).Duration().TotalSeconds;
     }
 
     //打开昵称设置界面

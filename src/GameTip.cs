@@ -137,7 +137,7 @@ public class GameTip : MonoBehaviour
         if(num >= 10000000000)
         {
             moneyobj.GetComponent<Text>().color = GameDefine.Text_Money[4];
-            moneyobj.GetComponent<Text>().text = ((float)num / 1000000000f).ToString("f2")+" B";
+            moneyobj.GetComponent<Text>().text = (num / 1000000000f).ToString("f2")+" B";
         }
         else if (num >= 1000000000)
         {

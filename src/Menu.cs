@@ -69,7 +69,7 @@ public class Menu : MonoBehaviour
 
     void Restart(string index)
     {
-        PlayerPrefs.SetString("SaveIndex-" + (index.ToString()), "no");
+        PlayerPrefs.SetString("SaveIndex-" + index, "no");
     }
 
     public void ReloadScene()
@@ -101,7 +101,7 @@ public class Menu : MonoBehaviour
         // Any slot marked "yes" shows the save button and hides the start button.
         for (int i=0;i< GameDefine.MaxSaveIndex;i++)
         {
-            if (PlayerPrefs.GetString("SaveIndex-" + (i.ToString())) == "yes")
+            if (PlayerPrefs.GetString("SaveIndex-" + i) == "yes")
             {
                 haveSave = true;
                 break;

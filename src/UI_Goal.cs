@@ -43,13 +43,13 @@ public partial class UI_Goal : MonoBehaviour
 
                 goal.Find("show/" + i + "/get").gameObject.SetActive(false);
             }
-            else if(GameData.Player.Goal[i] == 1)
+            else if(GameData.Player.Goal[i] == (int)Goal_State.keyi)
             {
                 goal.Find("show/" + i + "/bg/str").GetComponent<Text>().text = "已完成";
 
                 goal.Find("show/" + i + "/get").gameObject.SetActive(true);
             }
-            else if(GameData.Player.Goal[i] == 2)
+            else if(GameData.Player.Goal[i] == (int)Goal_State.yilingqu)
             {
                 goal.Find("show/" + i + "/bg/str").GetComponent<Text>().text = "已领取";
 
@@ -82,12 +82,12 @@ public partial class UI_Goal : MonoBehaviour
         int index = obj.GetComponent<OptionData>().ID;
         // Only a done but unclaimed goal, state 1, pays out, so a second tap cannot claim it
         // twice.
-        if(GameData.Player.Goal[index] != 1)
+        if(GameData.Player.Goal[index] != (int)Goal_State.keyi)
         {
             return;
         }
         GameData.SetGem(GameConfig.Goal.Reward[index]);
-        GameData.Player.Goal[index] = 2;
+        GameData.Player.Goal[index] = (int)Goal_State.yilingqu;
         goal.Find("show/" + index + "/bg/str").GetComponent<Text>().text = "已领取";
         obj.SetActive(false);
 
@@ -104,7 +104,7 @@ public partial class UI_Goal : MonoBehaviour
 
         for (int i = 0; i < GameData.Player.Goal.Count; i++)
         {
-            if(GameData.Player.Goal[i] == 1)
+            if(GameData.Player.Goal[i] == (int)Goal_State.keyi)
             {
                 have = false;
                 break;

@@ -71,15 +71,15 @@ public class UI_Upgrade : MonoBehaviour {
 				// Levels are stored from 0, so level 0 shows as "Lv.1".
 				obj.Find ("lv").GetComponent<Text> ().text = "Lv." + (GetSkillLevel (ID) + 1);
 				obj.Find ("effect").GetComponent<Text> ().text = "下一级：" + GetSkillNextInfo (ID);
-				bool q = false;
+				bool canUpgrade = false;
 				// At max level the upgrade button and next-level text are hidden and no cost is
 				// read.
 				if (!IsSkillMax (ID)) {
-					q = true;
+					canUpgrade = true;
 					obj.Find ("btn_up/cost/num").GetComponent<Text>().text = GetCost(ID).ToString();
 				}
-				obj.Find ("btn_up").gameObject.SetActive (q);
-				obj.Find ("effect").gameObject.SetActive (q);
+				obj.Find ("btn_up").gameObject.SetActive (canUpgrade);
+				obj.Find ("effect").gameObject.SetActive (canUpgrade);
 			}
 		}
 	}
@@ -130,7 +130,7 @@ public class UI_Upgrade : MonoBehaviour {
 		string str = "";
 		if (Index == 0) {
 			// Float division shown with one decimal, e.g. 100 / 8 gives "12.5".
-			str = string.Format (GameDefine.SkillInfos[Index], ((float)(GameDefine.JianchaMaxProgress) / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel]).ToString("f1"));
+			str = string.Format (GameDefine.SkillInfos[Index], ((float)GameDefine.JianchaMaxProgress / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel]).ToString("f1"));
 		}
 		else if (Index == 1) {
 			// Rounded up, e.g. 100 / 30 gives 4.
@@ -158,7 +158,7 @@ public class UI_Upgrade : MonoBehaviour {
 		if (!IsSkillMax (Index)) {
 			if (Index == 0) {
 				// The gain is the current value minus the next one, e.g. 100/8 − 100/10 = "2.5".
-				str = string.Format (GameDefine.SkillNextInfos[Index], ((float)(GameDefine.JianchaMaxProgress) / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel] - (float)(GameDefine.JianchaMaxProgress) / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel + 1]).ToString("f1"));		
+				str = string.Format (GameDefine.SkillNextInfos[Index], ((float)GameDefine.JianchaMaxProgress / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel] - (float)GameDefine.JianchaMaxProgress / GameConfig.Yiyuan.Jiancha [GameData.Player.JianchaLevel + 1]).ToString("f1"));		
 			}
 			else if (Index == 1) {
 				// Each term is rounded up before subtracting, e.g. ceil(100/30) − ceil(100/40) = 4
