@@ -13,7 +13,7 @@ public class GameShare : MonoBehaviour
         return ShareSheet.IsAvailable();
     }
 
-    public static void ScreenShortCoroutine()
+    public static void ScreenShotCoroutine()
     {
         GameObject.Find("Game").GetComponent<GameShare>().StartCoroutine(ShareScreenShot());
     }

@@ -10,8 +10,8 @@ public partial class UI_Goal : MonoBehaviour
 
     private Transform goal;
 
-    Vector3 oldpos1 = new Vector3(100, 0, 0);
-    Vector3 oldpos2 = new Vector3(0, 67, 0);
+    Vector3 strOldPos = new Vector3(100, 0, 0);
+    Vector3 infoOldPos = new Vector3(0, 67, 0);
 
     // Use this for initialization
     void Start()
@@ -69,8 +69,8 @@ public partial class UI_Goal : MonoBehaviour
         {
             goal.Find("show/"+ i+ "/bg/str").GetComponent<Text>().color = new Color(1, 0.8f, 0.5f);
 
-            goal.Find("show/"+i+"/bg/str").GetComponent<RectTransform>().localPosition = oldpos1;
-            goal.Find("show/"+i+"/bg/info").GetComponent<RectTransform>().localPosition = oldpos2;
+            goal.Find("show/"+i+"/bg/str").GetComponent<RectTransform>().localPosition = strOldPos;
+            goal.Find("show/"+i+"/bg/info").GetComponent<RectTransform>().localPosition = infoOldPos;
         }
 
         thisUI.gameObject.SetActive(false);

@@ -44,7 +44,7 @@ public partial class UI_Over : MonoBehaviour
         GameLogic.WorldTimePause();
         ui_over.Find("pic1").gameObject.SetActive(false);
 
-        GameShare.ScreenShortCoroutine();
+        GameShare.ScreenShotCoroutine();
     }
 
     #endregion
